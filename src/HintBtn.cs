@@ -104,6 +104,7 @@ public class HintBtn : MonoBehaviour
             gameObject.GetComponent<AudioSource>().PlayOneShot(gd.sfxCoin, gd.audioVolume);
             gd.ChaosCoinAmount = gd.ChaosCoinAmount - 50;
             HintCloseClick();
+            answerText.text = gd.LevelAnswers[gd.WhichPic(gd.LevelDone)];
             answerText.gameObject.SetActive(true);
             gd.Save();
         }
