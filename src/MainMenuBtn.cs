@@ -316,7 +316,7 @@ public class MainMenuBtn : MonoBehaviour {
 			PlayGamesPlatform.Instance.SignOut();
 			
 			gd.isLoggedIn = false;
-			loginBTN.sprite = gd.loginGoogleBTN;			
+			loginBTN.sprite = gd.currDevice == GameData.CurrDevice.IOS ? gd.loginGameCenterBTN : gd.loginGoogleBTN;
 		}
 	}
 
@@ -351,7 +351,7 @@ public class MainMenuBtn : MonoBehaviour {
 					PlayGamesPlatform.Instance.GetAchievement(gd.googleAchievString[i]).IsUnlocked = unlocked;
 				}
 				else if (gd.currDevice == GameData.CurrDevice.IOS){
-					Social.ReportProgress(i.ToString(), 100.0, success => {
+					Social.ReportProgress(i.ToString(), unlocked ? 100.0 : 0.0, success => {
 					});
 				}
 			}
