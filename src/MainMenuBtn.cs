@@ -196,6 +196,10 @@ public class MainMenuBtn : MonoBehaviour {
 
 	public void RestorePurchase(){
 		GetComponent<AudioSource>().PlayOneShot(gd.sfxBtnClick, gd.audioVolume);
+		Store.RestoreTransactions(bought => {
+			gd.purchaseMade = bought;
+			gd.Save();
+		});
 	}
 
 	IEnumerator waitasec(){
