@@ -53,16 +53,15 @@ public class GoldCoinAnim : MonoBehaviour
     private IEnumerator FadeUp(Image coinImage, float range)
     {
         float fadeRange = .45f;
-        // Starts at 0.45 with limit 0.3, so this loop body never runs and alpha stays where
-        // FadeDown left it.
-        while (fadeRange <= range)
+        // Steps alpha back from 0.45 towards 0.3.
+        while (fadeRange >= range)
         {
             Color fadeDown = coinImage.color;
             fadeDown.a = fadeRange;
             coinImage.color = fadeDown;
 
             yield return new WaitForSeconds(.1f);
-            fadeRange += .1f;
+            fadeRange -= .1f;
         }
 
         float rnd = 1;

@@ -338,7 +338,8 @@ public class HintBtn : MonoBehaviour
     }
     public void TimeRewarded()
     {
-        // Buying time adds one to Minutes.
-        GUS.Minutes++;
+        // Buying time adds the 30 seconds that the button promises.
+        GUS.Seconds += 30;
+        if (GUS.Seconds >= 60) { GUS.Minutes++; GUS.Seconds -= 60; }
     }
 }

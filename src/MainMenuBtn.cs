@@ -225,7 +225,7 @@ public class MainMenuBtn : MonoBehaviour {
 		}
 		else{
 			// Other platforms fall back to the maker's website.
-			Application.OpenURL("www.CysaDex.com");
+			Application.OpenURL("https://www.CysaDex.com");
 		}
 	}
 
@@ -238,7 +238,7 @@ public class MainMenuBtn : MonoBehaviour {
 			Application.OpenURL("https://itunes.apple.com/us/app/candy-chaos-kingdom-ad-free/id1152022556?ls=1&mt=8");
 		}
 		else{
-			Application.OpenURL("www.CysaDex.com");
+			Application.OpenURL("https://www.CysaDex.com");
 		}
 	}
 
@@ -251,7 +251,7 @@ public class MainMenuBtn : MonoBehaviour {
 			Application.OpenURL("https://itunes.apple.com/us/app/political-chaos/id1147193667?ls=1&mt=8");
 		}
 		else{
-			Application.OpenURL("www.CysaDex.com");
+			Application.OpenURL("https://www.CysaDex.com");
 		}
 	}
 
@@ -264,7 +264,7 @@ public class MainMenuBtn : MonoBehaviour {
 			Application.OpenURL("https://itunes.apple.com/us/app/the-whole-picture/id1142317374?ls=1&mt=8");
 		}
 		else{
-			Application.OpenURL("www.CysaDex.com");
+			Application.OpenURL("https://www.CysaDex.com");
 		}
 	}
 #endregion
@@ -272,7 +272,7 @@ public class MainMenuBtn : MonoBehaviour {
 
 	public void WebClick(){
 		GetComponent<AudioSource>().PlayOneShot(gd.sfxBtnClick, gd.audioVolume);
-		Application.OpenURL("www.CysaDex.com");
+		Application.OpenURL("https://www.CysaDex.com");
 	}
 
 	public void FBClick(){
@@ -335,6 +335,7 @@ public class MainMenuBtn : MonoBehaviour {
 			Social.localUser.Authenticate(success => {
 	            if (success) {
 					gd.isLoggedIn = true;
+					loginBTN.sprite = gd.currDevice == GameData.CurrDevice.IOS ? gd.logoutGameCenterBTN : gd.logoutGoogleBTN;
 					SetOnlineAchiev();	                 
 	            }
 			});	    

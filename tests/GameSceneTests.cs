@@ -123,7 +123,7 @@ public class GameSceneTests : SceneTest
         gd.GameMode = 2;
         Scenes.Click("TimeCoinClick");
         Assert.Equal(10, gd.ChaosCoinAmount);
-        Assert.Equal(3, Find<GameUiSetup>("Main Canvas").Minutes);
+        Assert.Equal(30f, Find<GameUiSetup>("Main Canvas").Seconds);
     }
 
     [Fact]
@@ -136,7 +136,7 @@ public class GameSceneTests : SceneTest
         gd.GameMode = 2;
         Scenes.Click("TimeVideoClick");
         Assert.Contains("[ad] rewardedVideo video: Finished", Shown);
-        Assert.Equal(3, Find<GameUiSetup>("Main Canvas").Minutes);
+        Assert.Equal(30f, Find<GameUiSetup>("Main Canvas").Seconds);
     }
 
     [Fact]

@@ -72,7 +72,7 @@ public class MenuTests : SceneTest
     [Theory]
     [InlineData(RuntimePlatform.Android, "https://play.google.com/store/apps/details?id=com.")]
     [InlineData(RuntimePlatform.IPhonePlayer, "https://itunes.apple.com/us/app/")]
-    [InlineData(RuntimePlatform.LinuxPlayer, "www.CysaDex.com")]
+    [InlineData(RuntimePlatform.LinuxPlayer, "https://www.CysaDex.com")]
     public void StoreLinksOpenThePageForTheDevice(RuntimePlatform device, string page)
     {
         Application.platform = device;
@@ -137,6 +137,7 @@ public class MenuTests : SceneTest
         Open(Scenes.Menu);
         Click("ShowOnlineAchievClick");
         Assert.True(gd.isLoggedIn);
+        Assert.Equal("logoutGoogleBTN", Find<Image>("LoginButton").sprite.name);
         Assert.DoesNotContain("[achievements screen]", Shown);
         Click("ShowOnlineAchievClick");
         Assert.Contains("[achievements screen]", Shown);
@@ -180,6 +181,6 @@ public class MenuTests : SceneTest
             Host.Run(0.05f);
             brightest = System.Math.Max(brightest, coin.color.a);
         }
-        Assert.Equal(0.4f, brightest, 3);
+        Assert.Equal(0.45f, brightest, 3);
     }
 }
