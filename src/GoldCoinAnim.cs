@@ -25,9 +25,8 @@ public class GoldCoinAnim : MonoBehaviour
     // wait random time before next twinkle
     private IEnumerator RandomWait()
     {
-        float rnd = 1;
         // Random delay between 0.25 and 10 seconds so coins don't twinkle in step.
-        rnd = Random.Range(.25f, 10f);
+        float rnd = Random.Range(.25f, 10f);
         yield return new WaitForSeconds(rnd);
 
         StartCoroutine(FadeDown(coinImage, .45f));
@@ -39,9 +38,9 @@ public class GoldCoinAnim : MonoBehaviour
         // Alpha goes 0.3, 0.4, then stops once it passes 0.45, about two 0.1 s steps.
         while (fadeRange <= range)
         {
-            Color fadeDown = coinImage.color;
-            fadeDown.a = fadeRange;
-            coinImage.color = fadeDown;
+            Color fadeColor = coinImage.color;
+            fadeColor.a = fadeRange;
+            coinImage.color = fadeColor;
 
             yield return new WaitForSeconds(.1f);
             fadeRange += .1f;
@@ -56,17 +55,16 @@ public class GoldCoinAnim : MonoBehaviour
         // Steps alpha back from 0.45 towards 0.3.
         while (fadeRange >= range)
         {
-            Color fadeDown = coinImage.color;
-            fadeDown.a = fadeRange;
-            coinImage.color = fadeDown;
+            Color fadeColor = coinImage.color;
+            fadeColor.a = fadeRange;
+            coinImage.color = fadeColor;
 
             yield return new WaitForSeconds(.1f);
             fadeRange -= .1f;
         }
 
-        float rnd = 1;
         // Pause 1 to 8 seconds before the next twinkle.
-        rnd = Random.Range(1, 8f);
+        float rnd = Random.Range(1, 8f);
         yield return new WaitForSeconds(rnd);
         StartCoroutine(FadeDown(coinImage, .45f));
     }
