@@ -63,7 +63,7 @@ public class HintBtn : MonoBehaviour
     public void HintOpenClick()
     {
         gameObject.GetComponent<AudioSource>().PlayOneShot(gd.sfxBtnClick, gd.audioVolume);
-        HintScroll.GetComponent<Animation>().Play("HintMenuOpen");
+        HintScroll.Play("HintMenuOpen");
     }
     public void HintCloseClick()
     {

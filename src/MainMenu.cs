@@ -17,7 +17,7 @@ public class MainMenu : MonoBehaviour
 
         MainMenuAnimsGO = GameObject.Find("MainMenu");
         MainMenuScroll = MainMenuAnimsGO.GetComponent<Animation>();
-        MainMenuScroll.GetComponent<Animation>().Play("MainMenuSlideOn");
+        MainMenuScroll.Play("MainMenuSlideOn");
 
         // Branch on purchase state holds no code yet.
         if (!gd.purchaseMade)

@@ -73,7 +73,7 @@ public class MainMenuBtn : MonoBehaviour {
 		AudioSourceO = AudioSourceGO.GetComponent<AudioSource>();
 
 
-		MainMenuScroll.GetComponent<Animation>().Play("MainMenuSlideOn");
+		MainMenuScroll.Play("MainMenuSlideOn");
 
 		ASO = GameObject.Find("AchievScrollPanel");
 		AS = ASO.GetComponent<AchievSpawn>();
@@ -131,7 +131,7 @@ public class MainMenuBtn : MonoBehaviour {
 		test.y = 0f;
 		test.z = 400f;
 		MainMenu.transform.position = test;
-		SelectMenuScroll.GetComponent<Animation>().Play("SelectMenuOn");
+		SelectMenuScroll.Play("SelectMenuOn");
 	}
 
 	public void AchievClick(){
@@ -141,7 +141,7 @@ public class MainMenuBtn : MonoBehaviour {
 		test.y = 0f;
 		test.z = 400f;
 		MainMenu.transform.position = test;
-		AchievMenuScroll.GetComponent<Animation>().Play("AchievMenuOn");
+		AchievMenuScroll.Play("AchievMenuOn");
 
 		// Recalculated before spawning so the list shows current values.
 		gd.CalcAchievments();
@@ -158,7 +158,7 @@ public class MainMenuBtn : MonoBehaviour {
 		test.z = 400f;
 
         MainMenu.transform.position = test; //dissappear the main menu off screen
-        OptionsMenuScroll.GetComponent<Animation>().Play("OptionsMenuOn"); //Slide this menu in (animations)
+        OptionsMenuScroll.Play("OptionsMenuOn"); //Slide this menu in (animations)
 
         // Credits start 0.5 s after the options panel begins sliding in.
         StartCoroutine(waitToScroll());
@@ -174,7 +174,7 @@ public class MainMenuBtn : MonoBehaviour {
 		SelectMenu.transform.position = test;
 		AchievMenu.transform.position = test;
 		OptionsMenu.transform.position = test;
-		MainMenuScroll.GetComponent<Animation>().Play("MainMenuSlideOn");
+		MainMenuScroll.Play("MainMenuSlideOn");
 		// Held true for only 0.1 s, then cleared by waitasec, so anything polling it sees it just
 		// briefly.
 		gd.achievDestroy = true;
@@ -210,7 +210,7 @@ public class MainMenuBtn : MonoBehaviour {
 #region Credit Methods
 	IEnumerator waitToScroll(){
 		yield return new WaitForSeconds(0.5f);
-		CreditsScroll.GetComponent<Animation>().Play("CreditScroll");
+		CreditsScroll.Play("CreditScroll");
 	}
 #endregion
 #region Promotion Game Methods
