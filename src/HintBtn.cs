@@ -69,11 +69,11 @@ public class HintBtn : MonoBehaviour
     {
         gameObject.GetComponent<AudioSource>().PlayOneShot(gd.sfxBtnClick, gd.audioVolume);
         // Closing moves the menu far off screen instead of deactivating it.
-        Vector3 newPos = Vector3.zero;
-        newPos.x = -1000f;
-        newPos.y = 0f;
-        newPos.z = 400f;
-        HintMenu.transform.position = newPos;
+        Vector3 offScreen = Vector3.zero;
+        offScreen.x = -1000f;
+        offScreen.y = 0f;
+        offScreen.z = 400f;
+        HintMenu.transform.position = offScreen;
     }
 
     public void HintCoinClick()

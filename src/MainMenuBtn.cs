@@ -124,23 +124,23 @@ public class MainMenuBtn : MonoBehaviour {
 #region Select Button Methods
 	public void SelectClick(){
 		GetComponent<AudioSource>().PlayOneShot(gd.sfxBtnClick, gd.audioVolume);
-		Vector3 test = Vector3.zero;
+		Vector3 offScreen = Vector3.zero;
 		// (-1000, 0, 400) is the off-screen spot every hidden panel is parked at before the next
 		// one animates in.
-		test.x = -1000f;
-		test.y = 0f;
-		test.z = 400f;
-		MainMenu.transform.position = test;
+		offScreen.x = -1000f;
+		offScreen.y = 0f;
+		offScreen.z = 400f;
+		MainMenu.transform.position = offScreen;
 		SelectMenuScroll.Play("SelectMenuOn");
 	}
 
 	public void AchievClick(){
 		GetComponent<AudioSource>().PlayOneShot(gd.sfxBtnClick, gd.audioVolume);
-		Vector3 test = Vector3.zero;
-		test.x = -1000f;
-		test.y = 0f;
-		test.z = 400f;
-		MainMenu.transform.position = test;
+		Vector3 offScreen = Vector3.zero;
+		offScreen.x = -1000f;
+		offScreen.y = 0f;
+		offScreen.z = 400f;
+		MainMenu.transform.position = offScreen;
 		AchievMenuScroll.Play("AchievMenuOn");
 
 		// Recalculated before spawning so the list shows current values.
@@ -152,12 +152,12 @@ public class MainMenuBtn : MonoBehaviour {
         //sound on plkaying click noise
         GetComponent<AudioSource>().PlayOneShot(gd.sfxBtnClick, gd.audioVolume);
 
-		Vector3 test = Vector3.zero; //create new vectro3 named test, and set it to 0,0,0
-		test.x = -1000f;
-		test.y = 0f;
-		test.z = 400f;
+		Vector3 offScreen = Vector3.zero; //create new Vector3 named offScreen, and set it to 0,0,0
+		offScreen.x = -1000f;
+		offScreen.y = 0f;
+		offScreen.z = 400f;
 
-        MainMenu.transform.position = test; //dissappear the main menu off screen
+        MainMenu.transform.position = offScreen; //dissappear the main menu off screen
         OptionsMenuScroll.Play("OptionsMenuOn"); //Slide this menu in (animations)
 
         // Credits start 0.5 s after the options panel begins sliding in.
@@ -167,13 +167,13 @@ public class MainMenuBtn : MonoBehaviour {
 #region Back Methods
 	public void BackClick(){
 		GetComponent<AudioSource>().PlayOneShot(gd.sfxBtnClick, gd.audioVolume);
-		Vector3 test = Vector3.zero;
-		test.x = -1000f;
-		test.y = 0f;
-		test.z = 400f;
-		SelectMenu.transform.position = test;
-		AchievMenu.transform.position = test;
-		OptionsMenu.transform.position = test;
+		Vector3 offScreen = Vector3.zero;
+		offScreen.x = -1000f;
+		offScreen.y = 0f;
+		offScreen.z = 400f;
+		SelectMenu.transform.position = offScreen;
+		AchievMenu.transform.position = offScreen;
+		OptionsMenu.transform.position = offScreen;
 		MainMenuScroll.Play("MainMenuSlideOn");
 		// Held true for only 0.1 s, then cleared by waitasec, so anything polling it sees it just
 		// briefly.
