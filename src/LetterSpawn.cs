@@ -77,9 +77,9 @@ public class LetterSpawn : MonoBehaviour
             LetBtn.letOrderNum++;
             LetterImage.sprite = GetLetterImage(c);
             LetBtn.whichLetter = c;
-            instantiated = Instantiate(LetterButton, new Vector3(0, 0, 0), Quaternion.identity);
+            instantiated = Instantiate(LetterButton, Vector3.zero, Quaternion.identity);
             instantiated.transform.SetParent(LetterWindow.transform);
-            instantiated.transform.localScale = new Vector3(1, 1, 1);
+            instantiated.transform.localScale = Vector3.one;
         }
     }
 
