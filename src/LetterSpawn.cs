@@ -50,14 +50,14 @@ public class LetterSpawn : MonoBehaviour
         // throws.
         int NumExtra = letterLength - CharAnswer.Length; //number of extra letters to add
         string RangeStr = "ABCDEFGHIJKLMNOPQRSTUVWXYZ"; //lookup string
-        char[] temp = new char[NumExtra];
+        char[] ExtraLetters = new char[NumExtra];
 
-        // With an answer of exactly 16 letters temp is empty and no padding is added.
+        // With an answer of exactly 16 letters ExtraLetters is empty and no padding is added.
         if (CharAnswer.Length < letterLength)
         {
-            for (int i = 0; i < temp.Length; i++)
+            for (int i = 0; i < ExtraLetters.Length; i++)
             {
-                temp[i] = RangeStr[UnityEngine.Random.Range(0, RangeStr.Length)];
+                ExtraLetters[i] = RangeStr[UnityEngine.Random.Range(0, RangeStr.Length)];
             }
         }
 
@@ -66,7 +66,7 @@ public class LetterSpawn : MonoBehaviour
         CharAnswer.CopyTo(CharFinalArray, 0);
         // Padding goes right after the answer; example, a 5-letter answer gets 11 random letters
         // at slots 5 to 15.
-        temp.CopyTo(CharFinalArray, CharAnswer.Length);
+        ExtraLetters.CopyTo(CharFinalArray, CharAnswer.Length);
 
         //Slightly randomize the order of the letters in button array
         foreach (var c in RandomOrder(CharFinalArray))
